@@ -76,8 +76,9 @@ public class LoggerTests
             Logger.LogError("save failed", ex);
         }
 
-        Assert.StartsWith("[ERROR：T]save failed\n错误类型：disk full\n详细信息：\n", Read());
-        Assert.Contains(nameof(ErrorWithExceptionRecordsMessageAndStackTrace), Read());
+        string file = Read();
+        Assert.StartsWith("[ERROR：T]save failed\n错误类型：disk full\n详细信息：\n", file);
+        Assert.Contains(nameof(ErrorWithExceptionRecordsMessageAndStackTrace), file);
     }
 
     [Theory]
