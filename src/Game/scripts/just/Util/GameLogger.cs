@@ -46,8 +46,7 @@ namespace Engine
         {
             if (mFileWriter == null)
                 return;
-            string[] s = { "[INFO：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n" };
-            mFileWriter.Write(string.Concat(s).ToCharArray());
+            mFileWriter.Write(string.Concat("[INFO：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n").ToCharArray());
             mFileWriter.Flush();
         }
 
@@ -55,8 +54,7 @@ namespace Engine
         {
             if (mFileWriter == null)
                 return;
-            string[] s = { "[WARN：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n" };
-            mFileWriter.Write(string.Concat(s).ToCharArray());
+            mFileWriter.Write(string.Concat("[WARN：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n").ToCharArray());
             mFileWriter.Flush();
         }
 
@@ -64,8 +62,7 @@ namespace Engine
         {
             if (mFileWriter == null)
                 return;
-            string[] s = { "[ERROR：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n" };
-            mFileWriter.Write(string.Concat(s).ToCharArray());
+            mFileWriter.Write(string.Concat("[ERROR：", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "]", msg, "\r\n").ToCharArray());
             mFileWriter.Flush();
         }
     }
